@@ -1,0 +1,30 @@
+using UnityEngine;
+using Boo.Lang;
+
+[System.Serializable]
+public class MissileLauncher1 : MonoBehaviour
+{
+	public Rigidbody projectile;
+	public int speed;
+	public Light svet;
+	[System.NonSerialized]
+	public static int P = 10;
+	
+	public MissileLauncher1() {
+		speed = 10;
+	}
+	
+	public virtual void Update()
+	{
+		if (Input.GetKeyDown(KeyCode.Escape)) Application.Quit(); 
+		if (P>0 && Input.GetButtonDown("Fire1")) {
+			// After ten ship hits the supply refills: P becomes 11, then this shot leaves 10.
+			if (ExplosionShip.K==10) { P = 11; ExplosionShip.K=0; }
+			P = P-1;
+			Rigidbody missile = (Rigidbody) Instantiate(projectile, transform.position, transform.rotation);
+			missile.velocity = transform.TransformDirection(new Vector3(0, 0, speed));
+		}
+		// The light goes off once no shots remain.
+		if (P<=0) svet.enabled=false;
+	}
+}

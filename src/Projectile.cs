@@ -1,0 +1,20 @@
+using UnityEngine;
+using Boo.Lang;
+
+[System.Serializable]
+public class Projectile : MonoBehaviour
+{
+	public GameObject explosion;
+	
+	public Projectile() {
+	}
+	
+	public virtual void OnCollisionEnter(Collision collision)
+	{
+		ContactPoint contact = collision.contacts[0];
+		// Aligns the explosion's up axis with the surface normal at the first contact point.
+		Quaternion rot = Quaternion.FromToRotation(Vector3.up, contact.normal);
+		GameObject explosion1 = (GameObject) Instantiate(explosion, contact.point, rot);
+		Destroy(gameObject);
+	}
+}

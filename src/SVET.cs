@@ -1,0 +1,15 @@
+using UnityEngine;
+using Boo.Lang;
+
+[System.Serializable]
+public class SVET : MonoBehaviour
+{
+	public SVET() {
+	}
+	
+	public virtual void Start()
+	{
+		// Hides the system cursor, since Crosshair draws its own aim mark.
+		Screen.showCursor = false;
+	}
+}
