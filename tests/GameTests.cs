@@ -143,13 +143,14 @@ public class GameTests
 		Rigidbody[] bodies = new Rigidbody[9];
 		for (int i = 0; i < 9; i++)
 		{
+			Vector3 at = new Vector3(100 * (i / 3 + 1), 0, 0);
+			if (i % 3 == 0)
+				Object.Instantiate(shots[i / 3].GetComponent<Projectile>().explosion, at, Quaternion.identity);
 			GameObject body = new GameObject("body");
-			body.transform.position = new Vector3(100 * (i / 3 + 1), 0, 1 + 2 * (i % 3));
+			body.transform.position = at + new Vector3(0, 0, 1 + 2 * (i % 3));
 			body.AddComponent<Collider>();
 			bodies[i] = body.AddComponent<Rigidbody>();
 		}
-		foreach (Rigidbody shot in shots)
-			Object.Instantiate(shot.GetComponent<Projectile>().explosion, new Vector3(100 * (System.Array.IndexOf(shots, shot) + 1), 0, 0), Quaternion.identity);
 		Play(4);
 		Assert.Equal(1, ExplosionShip.K);
 		for (int i = 0; i < 9; i += 3)
