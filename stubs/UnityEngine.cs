@@ -402,8 +402,9 @@ namespace UnityEngine
 			foreach (var wait in waiting.ToArray())
 				if (wait.at <= Time.time && waiting.Remove(wait))
 					Resume(wait.routine);
+			Collider[] colliders = Object.FindObjectsOfType<Collider>();
 			foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>())
-				Move(body);
+				Move(body, colliders);
 			GUI.drawn.Clear();
 			foreach (Behaviour part in Behaviours())
 				Send(part, "OnGUI");
@@ -432,12 +433,12 @@ namespace UnityEngine
 		}
 
 		// Moves the body along its velocity and tells it of each collider, a unit round, that its path enters.
-		static void Move(Rigidbody body)
+		static void Move(Rigidbody body, Collider[] colliders)
 		{
 			Vector3 from = body.transform.position;
 			Vector3 path = body.velocity * Time.deltaTime;
 			body.transform.position = from + path;
-			foreach (Collider other in Object.FindObjectsOfType<Collider>())
+			foreach (Collider other in colliders)
 			{
 				Vector3 start = from - other.transform.position;
 				float a = Vector3.Dot(path, path), b = Vector3.Dot(start, path), c = Vector3.Dot(start, start) - 1;
