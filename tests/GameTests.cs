@@ -73,17 +73,22 @@ public class GameTests
 	}
 
 	[Fact]
-	public void EmptyTubeFiresNothingAndDoesNotRefill()
+	public void EmptyTubeFiresNothingUntilTenHitsRefillIt()
 	{
 		Press(10, 1);
 		Assert.Equal(0, MissileLauncher1.P);
 		Assert.False(Find<MissileLauncher1>().svet.enabled);
-		ExplosionShip.K = 10;
+		ExplosionShip.K = 9;
 		int torpedoes = Flying(10);
-		Play(1, "Fire1");
+		Press(1, 1);
 		Assert.Equal(0, MissileLauncher1.P);
-		Assert.Equal(10, ExplosionShip.K);
 		Assert.Equal(torpedoes, Flying(10));
+		ExplosionShip.K = 10;
+		Play(1, "Fire1");
+		Assert.Equal(10, MissileLauncher1.P);
+		Assert.Equal(0, ExplosionShip.K);
+		Assert.Equal(torpedoes + 1, Flying(10));
+		Assert.True(Find<MissileLauncher1>().svet.enabled);
 	}
 
 	[Fact]
