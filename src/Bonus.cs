@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang;
 
 [System.Serializable]
 public class Bonus : MonoBehaviour
