@@ -31,9 +31,9 @@ public class MissileLauncher2 : MonoBehaviour
 				// projectile, so 600 rounds give 200 shots.
 				if (i>2) {  
 					i = 0;
-					Rigidbody projectile_tmp = (Rigidbody) Instantiate(projectile, 
+					Rigidbody bullet = (Rigidbody) Instantiate(projectile, 
 						transform.position, transform.rotation);
-					projectile_tmp.velocity = transform.TransformDirection(
+					bullet.velocity = transform.TransformDirection(
 						new Vector3(0, 0, speed));
 				}
 			}

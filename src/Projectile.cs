@@ -13,7 +13,7 @@ public class Projectile : MonoBehaviour
 		ContactPoint contact = collision.contacts[0];
 		// Aligns the explosion's up axis with the surface normal at the first contact point.
 		Quaternion rot = Quaternion.FromToRotation(Vector3.up, contact.normal);
-		GameObject explosion1 = (GameObject) Instantiate(explosion, contact.point, rot);
+		Instantiate(explosion, contact.point, rot);
 		Destroy(gameObject);
 	}
 }
