@@ -6,9 +6,6 @@ public class Bonus : MonoBehaviour
 	public Texture2D Texture0;
 	public Texture2D Texture1;
 	
-	public Bonus() {
-	}
-	
 	public virtual void Update()
 	{
 		// Texture1 shows only while the shared counter K equals exactly ten.

@@ -6,9 +6,6 @@ public class Crosshair : MonoBehaviour
 	public Texture2D crosshairTexture;
 	public Rect position;
 	
-	public Crosshair() {
-	}
-	
 	public virtual void Start()
 	{
 		// The position is computed once at start. For example, a 32-pixel texture on a 1024-wide

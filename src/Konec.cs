@@ -6,9 +6,6 @@ public class Konec : MonoBehaviour
 	public Texture2D Texture0;
 	public Texture2D Texture1;
 	
-	public Konec() {
-	}
-	
 	public virtual void Update()
 	{
 		// Texture1 shows once MissileLauncher1.P runs out, and Texture0 while any remain.

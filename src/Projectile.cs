@@ -5,9 +5,6 @@ public class Projectile : MonoBehaviour
 {
 	public GameObject explosion;
 	
-	public Projectile() {
-	}
-	
 	public virtual void OnCollisionEnter(Collision collision)
 	{
 		ContactPoint contact = collision.contacts[0];

@@ -3,9 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class SVET : MonoBehaviour
 {
-	public SVET() {
-	}
-	
 	public virtual void Start()
 	{
 		// Hides the system cursor, since Crosshair draws its own aim mark.

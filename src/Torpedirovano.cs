@@ -15,9 +15,6 @@ public class Torpedirovano : MonoBehaviour
 	public Texture2D Texture9;
 	public Texture2D Texture10;
 	
-	public Torpedirovano() {
-	}
-	
 	public virtual void Update()
 	{
 		// The texture number equals K from 1 to 10. When K is 0 nothing is assigned, so after the
